@@ -1,0 +1,7 @@
+namespace Common.Core.Interfaces
+{
+	public interface ILayout
+	{
+		uint ID { get; }
+	}
+}

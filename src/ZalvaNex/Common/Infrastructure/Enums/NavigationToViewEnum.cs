@@ -1,0 +1,10 @@
+namespace Common.Infrastructure.Enums
+{
+	public enum NavigationToViewEnum
+	{
+		MainView,
+		Brush,
+		Gradient,
+		Radial
+	}
+}

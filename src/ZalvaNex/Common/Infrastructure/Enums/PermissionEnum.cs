@@ -1,0 +1,9 @@
+namespace Common.Infrastructure.Enums
+{
+	public enum PermissionEnum
+	{
+		RadialMask,
+		GradientMask,
+		LuminosityMask
+	}
+}

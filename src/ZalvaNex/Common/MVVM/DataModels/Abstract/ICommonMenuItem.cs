@@ -1,0 +1,6 @@
+namespace Common.MVVM.DataModels.Abstract
+{
+	public interface ICommonMenuItem
+	{
+	}
+}
