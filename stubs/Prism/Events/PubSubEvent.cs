@@ -23,7 +23,7 @@ namespace Prism.Events
 			Subscription[] subscriptions;
 			lock (_subscriptions)
 			{
-				_subscriptions.RemoveAll(subscription => subscription.GetAction() == null);
+				_subscriptions.RemoveAll(subscription => !subscription.IsAlive);
 				subscriptions = _subscriptions.ToArray();
 			}
 
@@ -67,6 +67,8 @@ namespace Prism.Events
 			}
 
 			public ThreadOption ThreadOption { get; }
+
+			public bool IsAlive => _action != null || _target.IsAlive;
 
 			public Action<TPayload> GetAction()
 			{
