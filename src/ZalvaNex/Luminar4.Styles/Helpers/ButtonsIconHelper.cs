@@ -89,7 +89,7 @@ namespace Luminar4.Styles.Helpers
             frameworkElement.SetValue(IconPathStyleSelectedProperty, style);
         }
 
-        public static Style GetIconPathStylEdited(FrameworkElement frameworkElement)
+        public static Style GetIconPathStyleEdited(FrameworkElement frameworkElement)
         {
             return (Style) frameworkElement.GetValue(IconPathStyleEditedProperty);
         }
