@@ -167,8 +167,7 @@ namespace Luminar4.Styles.UserControls
 
 		private void UpdateStateOnNavigation()
 		{
-			var equal = _selectedLayout?.ID == IdLayout;
-			var brushOrMaskModeSelected = equal && IsMaskMode();
+			var brushOrMaskModeSelected = _selectedLayout?.ID == IdLayout && IsMaskMode();
 
 			if (IsBrushButtonChecked != brushOrMaskModeSelected)
 			{
@@ -260,30 +259,30 @@ namespace Luminar4.Styles.UserControls
 			}
 		}
 
-		private void Brush(object a)
+		private void Brush(object parameter)
 		{
 			ChangeSelectCommand?.Execute(DataContext);
 			MaskModesManager.Instance.NavigateToMode(NavigationToViewEnum.Brush);
 		}
-		private void Gradient(object a)
+		private void Gradient(object parameter)
 		{
 			ChangeSelectCommand?.Execute(DataContext);
 			MaskModesManager.Instance.NavigateToMode(NavigationToViewEnum.Gradient);
 		}
 
-		private void Radial(object a)
+		private void Radial(object parameter)
 		{
 			ChangeSelectCommand?.Execute(DataContext);
 			MaskModesManager.Instance.NavigateToMode(NavigationToViewEnum.Radial);
 		}
 
-		private void Luminosity(object a)
+		private void Luminosity(object parameter)
 		{
 			ChangeSelectCommand?.Execute(DataContext);
 			MaskModesManager.Instance.SetLuminosityMask(IdLayout);
 		}
 
-		private void ChangeSelect(object a)
+		private void ChangeSelect(object parameter)
 		{
 			ChangeSelectCommand?.Execute(DataContext);
 			MaskModesManager.Instance.NavigateToActualMode();
