@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media.Imaging;
 using Prism.Commands;
 using Prism.Events;
 using Common.Core.Events.DocumentEvents;
@@ -217,7 +218,7 @@ namespace Luminar4.Styles.UserControls
                 Command = new DelegateCommand<object>(Brush),
                 ImageWidth = 15,
                 ImageHeight = 13,
-                Image = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Common.UserControls;component/Resources/brush@2x.png", UriKind.Absolute)),
+                Image = new BitmapImage(new Uri("pack://application:,,,/Common.UserControls;component/Resources/brush@2x.png", UriKind.Absolute)),
             });
 			
 			if (ApplicationHelper.IsEnabled(PermissionEnum.RadialMask))
@@ -228,7 +229,7 @@ namespace Luminar4.Styles.UserControls
 					Command = new DelegateCommand<object>(Radial),
 					ImageWidth = 15,
 					ImageHeight = 15,
-					Image = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Common.UserControls;component/Resources/radial@2x.png", UriKind.Absolute)),
+					Image = new BitmapImage(new Uri("pack://application:,,,/Common.UserControls;component/Resources/radial@2x.png", UriKind.Absolute)),
 				});
 			}
 			
@@ -240,7 +241,7 @@ namespace Luminar4.Styles.UserControls
 					Command = new DelegateCommand<object>(Gradient),
 					ImageWidth = 15,
 					ImageHeight = 13,
-					Image = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Common.UserControls;component/Resources/gradient@2x.png", UriKind.Absolute)),
+					Image = new BitmapImage(new Uri("pack://application:,,,/Common.UserControls;component/Resources/gradient@2x.png", UriKind.Absolute)),
 				});
 			}
 
@@ -254,7 +255,7 @@ namespace Luminar4.Styles.UserControls
 					Command = new DelegateCommand<object>(Luminosity),
 					ImageWidth = 15,
 					ImageHeight = 15,
-					Image = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Common.Styles;component/Resources/luminosity@2x.png", UriKind.Absolute)),
+					Image = new BitmapImage(new Uri("pack://application:,,,/Common.Styles;component/Resources/luminosity@2x.png", UriKind.Absolute)),
 				});
 			}
 		}
